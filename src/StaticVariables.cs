@@ -1,0 +1,4 @@
+public class StaticVariables {
+	public static bool game_Pause;
+	public static bool isTouchPressed;
+}
