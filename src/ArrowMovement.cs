@@ -7,7 +7,7 @@ public Transform target;
 	void Start () {
 	
 	}
-	void update () {
+	void Update () {
 	// LookTo eases the turn over 2 seconds; LookAt then sets the facing at once.
 	iTween.LookTo(gameObject,target.position,2);
 	transform.LookAt(target);

@@ -87,6 +87,19 @@ public class ScriptTests {
 	}
 
 	[Fact]
+	public void ArrowFacesAndFollowsItsTarget () {
+		ArrowMovement arrow = new GameObject ("arrow").AddComponent<ArrowMovement> ();
+		arrow.target = new GameObject ("target").transform;
+		arrow.target.position = new Vector3 (3, 0, 4);
+		arrow.gameObject.SendMessage ("Start");
+		arrow.gameObject.SendMessage ("Update");
+		Near (new Vector3 (0.6f, 0, 0.8f), arrow.transform.forward);
+		arrow.target.position = new Vector3 (-5, 0, 0);
+		arrow.gameObject.SendMessage ("Update");
+		Near (new Vector3 (-1, 0, 0), arrow.transform.forward);
+	}
+
+	[Fact]
 	public void TouchStickWalksAndTurnsThePlayerThenIdles () {
 		stick.AddComponent<PlayerJoyStick> ().player = player.transform;
 		stick.SendMessage ("Start");
