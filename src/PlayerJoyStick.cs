@@ -76,7 +76,7 @@ void Update ()
 {
 						// Leaving the left quarter of the screen drops the stick and returns to
 						// idle.
-						if (Input.GetTouch (0).position.x < Screen.width / 4) {
+						if (Input.GetTouch (touchToWatch).position.x < Screen.width / 4) {
 
 								joyTrans.position = moveJoyStick ();
                                 moveHorseWithRotation();

@@ -127,6 +127,15 @@ public class ScriptTests {
 	}
 
 	[Fact]
+	public void TouchStickFollowsItsOwnFingerBesideAnother () {
+		stick.AddComponent<PlayerJoyStick> ().player = player.transform;
+		stick.SendMessage ("Start");
+		Frame (Finger (600, 300, TouchPhase.Began, 1), Finger (80, 90, TouchPhase.Began));
+		Frame (Finger (600, 300, TouchPhase.Stationary, 1), Finger (80, 120));
+		Assert.True (player.transform.position.z > 0);
+	}
+
+	[Fact]
 	public void MouseStickWalksBacksUpAndIdles () {
 		stick.AddComponent<PlayerJoyStickMouse> ().player = player.transform;
 		stick.SendMessage ("Start");
