@@ -7,6 +7,7 @@ public class PlayerJoyStick :  MonoBehaviour {
 	public float playerSpeed = 0.5f;
 	public float maxJoyDelta = .05f;
 	int touchToWatch = -1;
+	int fingerId;
 	private CharacterController controller;
 	public GameObject MainCamera;
 	bool isMovingBackWard;
@@ -55,6 +56,7 @@ void Update ()
 							isJoyStickTouched = true;
 							StaticVariables.isTouchPressed = true;
 							touchToWatch = touch;  //  remember which touch is active for joystick AND only looking at it if we want.
+							fingerId = Input.GetTouch (touch).fingerId;
 							break;
 						}
 					}
@@ -76,7 +78,11 @@ void Update ()
 {
 						// Leaving the left quarter of the screen drops the stick and returns to
 						// idle.
-						if (Input.GetTouch (touchToWatch).position.x < Screen.width / 4) {
+						touchToWatch = -1;
+						for (int touch = 0; touch < Input.touchCount; touch++)
+							if (Input.GetTouch (touch).fingerId == fingerId)
+								touchToWatch = touch;
+						if (touchToWatch >= 0 && Input.GetTouch (touchToWatch).position.x < Screen.width / 4) {
 
 								joyTrans.position = moveJoyStick ();
                                 moveHorseWithRotation();
@@ -84,6 +90,7 @@ void Update ()
 						else
 						{
 							isJoyStickTouched = false;
+							StaticVariables.isTouchPressed = false;
 							joyTrans.position= joystickOrigionalpos;
 							runIdleAnim();
 						}

@@ -102,7 +102,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 			{
 				// The pointer must stay in the left quarter of the screen; otherwise the stick
 				// resets to idle.
-				if (Input.mousePosition.x < Screen.width / 4) {
+				if ((Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android ? TouchPosition.x : Input.mousePosition.x) < Screen.width / 4) {
 						joyTrans.position = moveJoyStick ();
 						moveHorseWithRotation ();
 				} else {

@@ -133,6 +133,10 @@ public class ScriptTests {
 		Frame (Finger (600, 300, TouchPhase.Began, 1), Finger (80, 90, TouchPhase.Began));
 		Frame (Finger (600, 300, TouchPhase.Stationary, 1), Finger (80, 120));
 		Assert.True (player.transform.position.z > 0);
+		Frame (Finger (80, 120));
+		Assert.NotEqual (origin, stick.transform.position);
+		Frame (Finger (600, 300, TouchPhase.Began, 1));
+		Assert.Equal (origin, stick.transform.position);
 	}
 
 	[Fact]
